@@ -1,0 +1,28 @@
+using UnityEngine;
+
+public class YerCollider : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+	
+	void OnTriggerEntert( Collider _carpan ){
+		
+		// The active scene is read on every touch, but only a "Truck_tag" collider reloads it.
+		UnityEngine.SceneManagement.Scene aktifSahne = UnityEngine.SceneManagement.SceneManager.GetActiveScene();
+		
+		if(_carpan.tag=="Truck_tag"){
+
+
+		// Reloads the current level by name.
+		UnityEngine.SceneManagement.SceneManager.LoadScene(aktifSahne.name);
+
+		}
+	}
+}
