@@ -12,7 +12,7 @@ public class YerCollider : MonoBehaviour {
 	
 	}
 	
-	void OnTriggerEntert( Collider _carpan ){
+	void OnTriggerEnter( Collider _carpan ){
 		
 		// The active scene is read on every touch, but only a "Truck_tag" collider reloads it.
 		UnityEngine.SceneManagement.Scene aktifSahne = UnityEngine.SceneManagement.SceneManager.GetActiveScene();
