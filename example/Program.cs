@@ -92,7 +92,7 @@ public static class Program
 	/// <summary>
 	/// Gives each public field of the script that is not set yet an object of its own, named after the field:
 	/// a GameObject, a component, an image for each slot of an image array, or the field's name for a string.
-	/// Returns the new GameObject fields.
+	/// Returns all of the script's GameObject fields, those set before included.
 	/// </summary>
 	static GameObject[] Wire (Component script, Transform parent) {
 		foreach (var f in script.GetType ().GetFields (BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly)) {
