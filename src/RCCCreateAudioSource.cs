@@ -2,9 +2,6 @@ using UnityEngine;
 
 public class RCCCreateAudioSource : MonoBehaviour {
 
-
-	public RCCCreateAudioSource() {
-	}
 	/// <summary>
 	/// Creates a child GameObject at go's position and rotation, holding a fully 3D AudioSource,
 	/// and returns that source.

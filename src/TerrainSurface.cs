@@ -3,8 +3,6 @@ using UnityEngine;
 public class TerrainSurface : MonoBehaviour
 {
 
-    public TerrainSurface() { }
-
     /// <summary>
     /// Returns one splat weight per terrain texture layer for the alphamap cell under worldPos.
     /// Needs an active terrain.
