@@ -68,7 +68,6 @@ public class RCCUIDashboardDisplay : MonoBehaviour {
         while(true) {
            
             yield return new WaitForSeconds (0.1f);
-            int kalanKm = (int)Vector3.Distance(kamyon.transform.position, varisNoktasi.transform.position);
             KalanKMLabel.text = _MesafeCollider.toplamMesafe.ToString() + " M";
         }
     }
@@ -103,7 +102,7 @@ public class RCCUIDashboardDisplay : MonoBehaviour {
             topSureAta -= 1;
             // The bar shows the fraction of time left, so 125 of 250 gives 0.5. Below 50 every
             // tick blinks the bar, and at 1 or less the loss menu opens.
-            maviBar.fillAmount = (float)topSureAta / (float)toplamSure[secilenSahne];
+            maviBar.fillAmount = (float)topSureAta / toplamSure[secilenSahne];
 
             if(topSureAta < 50) {
                 StartCoroutine(UyariYanSonIE(maviBar));
@@ -125,10 +124,10 @@ public class RCCUIDashboardDisplay : MonoBehaviour {
         if(!carpBL) {
             carpBL = true;
             topCarpmaAta -= 1;
-            yesilBar.fillAmount = (float)topCarpmaAta / (float)toplamCarpma[secilenSahne];
+            yesilBar.fillAmount = (float)topCarpmaAta / toplamCarpma[secilenSahne];
             // Health as a percentage, so 9 of 10 crashes left gives 90. With these limits, the 5
             // or less check is reached only when none remain.
-            int aracDurum = (int)(100 * ((float)topCarpmaAta / (float)toplamCarpma[secilenSahne]));
+            int aracDurum = (int)(100 * ((float)topCarpmaAta / toplamCarpma[secilenSahne]));
             yesilTXT.text = aracDurum.ToString();
 
             StartCoroutine(UyariYanSonIE(yesilBar));

@@ -36,7 +36,7 @@ public class TrailerBagla : MonoBehaviour {
 		if(carpan.name =="Plate"){
 		// Snaps the trailer onto the plate first, so the joint connects at the plate position.
 		transform.parent.position = carpan.transform.position;
-		transform.parent.transform.parent = carpan.transform.parent;
+		transform.parent.parent = carpan.transform.parent;
 		_RCCTruckTrailer.enabled = true;
 		_WheelColliders.gameObject.SetActive(true);
 		// Physics is turned back on only after the trailer is placed and reparented, so it does
@@ -65,7 +65,7 @@ public class TrailerBagla : MonoBehaviour {
 		Transform hedef	 = GameObject.FindGameObjectWithTag("VarisOk").transform;
 		
 		
-		GetComponent<NavMeshAgent>().destination = hedef.transform.position;
+		GetComponent<NavMeshAgent>().destination = hedef.position;
 		
 		Debug.Log(GetComponent<NavMeshAgent>().remainingDistance);
 		}

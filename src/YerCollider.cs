@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.SceneManagement;
 
 public class YerCollider : MonoBehaviour {
 
@@ -15,13 +16,13 @@ public class YerCollider : MonoBehaviour {
 	void OnTriggerEnter( Collider _carpan ){
 		
 		// The active scene is read on every touch, but only a "Truck_tag" collider reloads it.
-		UnityEngine.SceneManagement.Scene aktifSahne = UnityEngine.SceneManagement.SceneManager.GetActiveScene();
+		Scene aktifSahne = SceneManager.GetActiveScene();
 		
 		if(_carpan.tag=="Truck_tag"){
 
 
 		// Reloads the current level by name.
-		UnityEngine.SceneManagement.SceneManager.LoadScene(aktifSahne.name);
+		SceneManager.LoadScene(aktifSahne.name);
 
 		}
 	}
