@@ -131,9 +131,9 @@ public class MenuAyarlar : MonoBehaviour
 
 		}
 
-		int s = PlayerPrefs.GetInt ("arac" + yatayCarpan);
+		int aracAlinmis = PlayerPrefs.GetInt ("arac" + yatayCarpan);
 
-		if (s == 0 && dikeyNo == 1 && TotalXP () >= KamyonFiyat [yatayCarpan]) {
+		if (aracAlinmis == 0 && dikeyNo == 1 && TotalXP () >= KamyonFiyat [yatayCarpan]) {
 
 			BUY_ANA.SetActive (true);
 		} else {
@@ -158,7 +158,7 @@ public class MenuAyarlar : MonoBehaviour
 
 
 
-		if (dikeyNo == 1 && PlayerPrefs.GetInt ("secilenKamyon") == yatayCarpan && s == 1) {
+		if (dikeyNo == 1 && PlayerPrefs.GetInt ("secilenKamyon") == yatayCarpan && aracAlinmis == 1) {
 
 			drkSPR.SetActive (true);
 
@@ -193,9 +193,7 @@ public class MenuAyarlar : MonoBehaviour
 
 		for (int i = 0; i < 4; i++) {
 
-			string a = AraclarStr [i]; 
-
-			if (PlayerPrefs.GetInt (a) == 1) {
+			if (PlayerPrefs.GetInt (AraclarStr [i]) == 1) {
 				araclarBl [i] = true;
 			} else {
 				araclarBl [i] = false;

@@ -9,22 +9,22 @@ public class RCCCreateAudioSource : MonoBehaviour {
 	public static AudioSource NewAudioSource(GameObject go, string audioName, float minDistance, float volume, AudioClip audioClip, bool loop, bool playNow, bool destroyAfterFinished) {
 
 		//sound source GameObject
-		GameObject soundGameOne = new GameObject(audioName); 
-		soundGameOne.transform.position = go.transform.position; 
-		soundGameOne.transform.rotation = go.transform.rotation; 
-		soundGameOne.transform.parent = go.transform; 
+		GameObject soundObject = new GameObject(audioName); 
+		soundObject.transform.position = go.transform.position; 
+		soundObject.transform.rotation = go.transform.rotation; 
+		soundObject.transform.parent = go.transform; 
 
 		//add sounds
-		soundGameOne.AddComponent<AudioSource>(); 
-		soundGameOne.GetComponent<AudioSource> ().minDistance = minDistance; 
-		soundGameOne.GetComponent<AudioSource> ().volume = volume; 
-		soundGameOne.GetComponent<AudioSource> ().clip = audioClip; 
-		soundGameOne.GetComponent<AudioSource> ().loop = loop; 
-		soundGameOne.GetComponent<AudioSource> ().spatialBlend = 1f; 
+		soundObject.AddComponent<AudioSource>(); 
+		soundObject.GetComponent<AudioSource> ().minDistance = minDistance; 
+		soundObject.GetComponent<AudioSource> ().volume = volume; 
+		soundObject.GetComponent<AudioSource> ().clip = audioClip; 
+		soundObject.GetComponent<AudioSource> ().loop = loop; 
+		soundObject.GetComponent<AudioSource> ().spatialBlend = 1f; 
 
 		if (playNow) {
 			//play first sound
-			soundGameOne.GetComponent<AudioSource> ().Play (); 
+			soundObject.GetComponent<AudioSource> ().Play (); 
 		}
 
 		//destroy after finished
@@ -33,14 +33,14 @@ public class RCCCreateAudioSource : MonoBehaviour {
 			// With no clip there is no length to wait for, so the object is destroyed right away
 			// and the returned source goes with it.
 			if(audioClip)
-			Object.Destroy (soundGameOne, audioClip.length);
+			Object.Destroy (soundObject, audioClip.length);
 			else
-			Object.Destroy (soundGameOne);
+			Object.Destroy (soundObject);
 
 		}
 
-		soundGameOne.transform.SetParent (go.transform);
-		return soundGameOne.GetComponent<AudioSource> ();
+		soundObject.transform.SetParent (go.transform);
+		return soundObject.GetComponent<AudioSource> ();
 
 	}
 

@@ -7,9 +7,9 @@ public class ReklamIsleri : MonoBehaviour {
 	public string chaAnd_01;
 	public string chaAnd_02;
 	public string admAnd_02;
-	int tc;
+	int reklamSirasi;
 	
-	int tekMiCiftMi;
+	int gosterimSayisi;
 	
 	MobilecoreAndroid mMobilecoreAndroid;
 	// Use this for initialization
@@ -50,25 +50,25 @@ public class ReklamIsleri : MonoBehaviour {
 		
 		// A missing key reads as 0, so the first call goes to slot 0, and the count persists
 		// across sessions.
-		tekMiCiftMi = PlayerPrefs.GetInt("tekMiCiftMi");
+		gosterimSayisi = PlayerPrefs.GetInt("tekMiCiftMi");
 
 		// Turns 0,1,2,3,4,5 into 0,1,2,3,0,1, so the four networks take turns.
-		tc = tekMiCiftMi % 4;
+		reklamSirasi = gosterimSayisi % 4;
 
 
 		// If Mobilecore is not created yet, slot 0 falls to the final branch and shows Chartboost
 		// instead.
-		if(tc == 0 && mMobilecoreAndroid != null)
+		if(reklamSirasi == 0 && mMobilecoreAndroid != null)
 		{
 			mMobilecoreAndroid.ShowInterstitial();
 
 		}else
-		if(tc == 1)
+		if(reklamSirasi == 1)
 		{
 			HZInterstitialAd.show("default");
 
 		}else
-		if(tc == 2)
+		if(reklamSirasi == 2)
 		{
 			AdMobAndroid.displayInterstital();
 		
@@ -78,8 +78,8 @@ public class ReklamIsleri : MonoBehaviour {
 		}
 
 	// Advances even when the ad fails to show, so the next call moves to the next network.
-	tekMiCiftMi ++;
+	gosterimSayisi ++;
 
-	PlayerPrefs.SetInt("tekMiCiftMi", tekMiCiftMi);
+	PlayerPrefs.SetInt("tekMiCiftMi", gosterimSayisi);
 	}
 }
